@@ -12,7 +12,11 @@ namespace PlugInBase
     {
         not_Authorized = 200,
         authorized_demo = 201,
-        authorized_full = 202
+        authorized_full = 202,
+        /// <summary>
+        /// The protection library or its export could not be reached.
+        /// </summary>
+        NOT_AVAILABLE = 300
     };
     /// <summary>
     /// Quarter turns: Right and Left are single turns in opposite directions, Twice is a half turn.
@@ -87,6 +91,34 @@ namespace PlugInBase
     public delegate void ImageChangedEventHandler(object sender, ImageChangedEventArgs args);
 
     public delegate void CorrectROIEvendHandler(object sender, System.EventArgs args);
+
+    /// <summary>
+    /// The image the host has just loaded: its path and full-resolution size.
+    /// </summary>
+    public class ImageChangedEventArgs : System.EventArgs
+    {
+        private string imagePath;
+        private int height;
+        private int width;
+
+        public string ImagePath
+        {
+            get { return this.imagePath; }
+            set { this.imagePath = value; }
+        }
+
+        public int Height
+        {
+            get { return this.height; }
+            set { this.height = value; }
+        }
+
+        public int Width
+        {
+            get { return this.width; }
+            set { this.width = value; }
+        }
+    }
 
 
 
