@@ -13,7 +13,9 @@ namespace ActivationWrapper
         DeAuthorized = 100,
         NotAuthorized = 200,
         AuthorizedDemo = 201,
-        AuthorizedFull = 202
+        AuthorizedFull = 202,
+        OEMPreActivated = 203,
+        DemoExpired = 204
     }
 
     public enum DemoState
@@ -23,6 +25,7 @@ namespace ActivationWrapper
         demoStateMaxLaunchCountReached = -99,
         demoStateUnknown = -98,
         demoStateError = -97,
+        ForbiddenByMachineParameters = -96,
         demoStateAllowed = 0
     }
 

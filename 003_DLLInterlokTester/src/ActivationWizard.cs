@@ -10,7 +10,7 @@ using System.Management;
 using System.Security.AccessControl;
 
 using System.Text.RegularExpressions;
-using DxOSoftwareActivation;
+using LandeZaSoftwareActivation;
 using DLLInterlokTester.WebActivationServices;
 using DLLInterlokTester.Helpers;
 
@@ -18,10 +18,10 @@ namespace DLLInterlokTester
 {
     public class ActivationWizard : DAMControls.WizardFormPage
     {
-		private static DxOProduct product = null; 
-		private static DxOProduct oldFilmPackProd = null;
-		private static DxOProductCatalog catalog = null;
-		private static InvokedBy invokedBy = InvokedBy.DxOOpticsPro;
+		private static LandeZaProduct product = null; 
+		private static LandeZaProduct oldFilmPackProd = null;
+		private static LandeZaProductCatalog catalog = null;
+		private static InvokedBy invokedBy = InvokedBy.LandeZaOpticsPro;
 		public static int ExitCode = 0;
 		private static readonly int ExitRequired = 200;
 		private static bool hasOldFilmPack = false;
@@ -57,10 +57,10 @@ namespace DLLInterlokTester
 
 			// The indexer overwrites existing keys. Because the dictionary is static, building the
 			// form more than once does not throw, as Add would.
-			myProducts["OP1"] = "DxO Optics Pro Starter";
-			myProducts["OP2"] = "DxO Optics Pro Standard";
-			myProducts["OP3"] = "DxO Optics Pro Elite";
-			myProducts["FP1"] = "DxO FilmPack";
+			myProducts["OP1"] = "LandeZa Optics Pro Starter";
+			myProducts["OP2"] = "LandeZa Optics Pro Standard";
+			myProducts["OP3"] = "LandeZa Optics Pro Elite";
+			myProducts["FP1"] = "LandeZa FilmPack";
 
 		}
 
@@ -100,7 +100,7 @@ namespace DLLInterlokTester
                 Product.OnActivate += new ActivationEventHandler(ActivateOnline);
 				// Modules products get the module handlers; every other family gets the Optics Pro
 				// profile upload and launch.
-				if (Product.Family == ProductFamily.Modules)
+				if (Product.Family == LandeZaProductFamilyType.Modules)
 				{
 					Product.OnSuccessfullOnlineActivation += new EventHandler(FilmPackCustomerProfile);
 					Product.OnLaunch += new EventHandler(FilmPackLaunch);
@@ -129,7 +129,7 @@ namespace DLLInterlokTester
 
 		private void OpticsProLaunch(object sender, EventArgs e)
 		{
-			RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\RenmeTia\DxOOpticsProv4", false);
+			RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\RenmeTia\LandeZaOpticsProv4", false);
 			if (rk != null)
 			{
 				string strExeFile;
@@ -139,7 +139,7 @@ namespace DLLInterlokTester
 
 				if (installPath.Length > 0)
 				{
-					strExeFile = System.IO.Path.Combine(installPath, "DxOOpticsPro.exe");
+					strExeFile = System.IO.Path.Combine(installPath, "LandeZaOpticsPro.exe");
 					System.Diagnostics.Process.Start(strExeFile);
 				}
 			}
@@ -182,7 +182,7 @@ namespace DLLInterlokTester
 			if (ExitCode != -1)
 			{
 				ExitCode = 0;
-				if ((InvokedBy == InvokedBy.DxOOpticsPro) && (Product.Family == ProductFamily.FilmPack))
+				if ((InvokedBy == InvokedBy.LandeZaOpticsPro) && (Product.Family == LandeZaProductFamilyType.FilmPack))
 				{
 					ExitCode = ExitRequired;
 				}
@@ -358,7 +358,7 @@ namespace DLLInterlokTester
 		private static string GetStoredOpticsProActivationNumber()
 		{
 			string activationNum = "";
-			DxOProduct prod = Catalog.FindProduct("OP1");
+			LandeZaProduct prod = Catalog.FindProduct("OP1");
 			RegistryKey rk = Registry.CurrentUser.OpenSubKey(prod.LicenseRegKey, false);
 			if (rk == null)
 			{
@@ -374,7 +374,7 @@ namespace DLLInterlokTester
 		private static string GetStoredOpticsProModulesList()
 		{
 			string cafsList = "";
-			RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\RenmeTia\DxOOpticsProv4", false);
+			RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\RenmeTia\LandeZaOpticsProv4", false);
 			// The result is empty when the machine key or InstallPath is missing. Otherwise it
 			// lists the .caf files in the install's data folder, separated by commas.
 			if (rk == null)
@@ -410,7 +410,7 @@ namespace DLLInterlokTester
 		{
 			string lang = "";
 			int langCode = 3;
-			RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\DxO\DxO Optics Pro 4\Settings", false);
+			RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\LandeZa\LandeZa Optics Pro 4\Settings", false);
 			if (rk == null)
 			{
 				return langCode;
@@ -554,7 +554,7 @@ namespace DLLInterlokTester
 				break; // un seul ordinateur !
 			}
 
-			// get DxO language, OS language and region
+			// get LandeZa language, OS language and region
 			sb.AppendFormat("&lang={0};{1}&region={2}&vers=4.5&plt=1&cafs={3}",
 				CultureInfo.CurrentCulture.ThreeLetterISOLanguageName,
 				GetStoredOpticsProLanguage(),
@@ -771,14 +771,14 @@ namespace DLLInterlokTester
 					}
 					else
 					{
-						string a1 = DxOSoftwareActivation.FilmPackKeyGenerator.ActivationCodeFromFilmPackKey(strSerialNumber);
+						string a1 = FilmPackKeyGenerator.ActivationCodeFromFilmPackKey(strSerialNumber);
 						if (string.Compare(a1, storedAN, true) == 0)
 						{
 							isOldFilmPack = true;
 						}
 						else
 						{
-							string a2 = DxOSoftwareActivation.FilmPackKeyGenerator.ActivationCodeFromFilmPackKey(storedAN);
+							string a2 = FilmPackKeyGenerator.ActivationCodeFromFilmPackKey(storedAN);
 							if (string.Compare(a1, a2, true) == 0)
 							{
 								isOldFilmPack = true;
@@ -884,8 +884,8 @@ namespace DLLInterlokTester
 			else if (mValid)
 			{
 				serial.Invalid = false;
-				DxOProduct objProduct;
-				if (Product.Family == ProductFamily.Modules)
+				LandeZaProduct objProduct;
+				if (Product.Family == LandeZaProductFamilyType.Modules)
 				{
 					if (HasOldFilmPack)
 					{
@@ -941,12 +941,12 @@ namespace DLLInterlokTester
 			}
 		}
 
-		public static DxOProduct FindProduct(string prodTrigram)
+		public static LandeZaProduct FindProduct(string prodTrigram)
 		{
 			return Catalog.FindProduct(prodTrigram);
 		}
 
-		public static DxOProductCatalog Catalog
+		public static LandeZaProductCatalog Catalog
 		{
 			get
 			{
@@ -954,7 +954,7 @@ namespace DLLInterlokTester
 				// rest of the process.
 				if (catalog == null)
 				{
-					catalog = new DxOProductCatalog();
+					catalog = new LandeZaProductCatalog();
 				}
 				return catalog;
 			}
@@ -1010,13 +1010,13 @@ namespace DLLInterlokTester
 			currentPage = thePage;
 		}
 
-		public static DxOProduct Product
+		public static LandeZaProduct Product
 		{
 			get { return product; }
 			set { product = value; }
 		}
 
-		public static DxOProduct OldFilmPack
+		public static LandeZaProduct OldFilmPack
 		{
 			get { return oldFilmPackProd; }
 			set { oldFilmPackProd = value; }
@@ -1058,9 +1058,9 @@ namespace DLLInterlokTester
 			set { action = value; }
 		}
 
-		public static DxOWebService CreateWSClient()
+		public static LandeZaWebService CreateWSClient()
 		{
-			DxOWebService client = new DxOWebService();
+			LandeZaWebService client = new LandeZaWebService();
 			client.AuthHeaderValue = new AuthHeader();
 			client.AuthHeaderValue.User = "YOUR_SERVICE_USER";
 			client.AuthHeaderValue.Password = "YOUR_SERVICE_PASSWORD";

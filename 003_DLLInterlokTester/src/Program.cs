@@ -167,7 +167,7 @@ namespace DLLInterlokTester
                             return exitCode;
                         }
                         break;
-                    case ActivationWrapper.AuthorizationState.Demo:
+                    case ActivationWrapper.AuthorizationState.AuthorizedDemo:
                     case ActivationWrapper.AuthorizationState.DemoExpired:
                         string demoAuthorizationLaunchesCheckedKey;
                         ActivationWrapper.DemoStateStruct d;
@@ -183,7 +183,7 @@ namespace DLLInterlokTester
                             product.DemoRemainingDays = d.remainingDays;
                         }
 
-                        if (ret == ActivationWrapper.AuthorizationState.Demo)
+                        if (ret == ActivationWrapper.AuthorizationState.AuthorizedDemo)
                         {
                             demoAuthorizationLaunchesCheckedKey = string.Format("LastDemoDate{0}", productUID);
                             DateTime lastDemoDate = (DateTime)Properties.Settings.Default[demoAuthorizationLaunchesCheckedKey];
@@ -213,7 +213,7 @@ namespace DLLInterlokTester
                             }
 
                             // determines if the demo has expired
-                            ActivationWizard.DemoExpired = (product.DemoRemainingDays <= 0 || (d.state == ActivationWrapper.DemoState.Expired));
+                            ActivationWizard.DemoExpired = (product.DemoRemainingDays <= 0 || (d.state == ActivationWrapper.DemoState.demoStateDemoExpired));
                         }
                         break;
                 }
