@@ -15,6 +15,7 @@ namespace FilmPackPlugin.Properties {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("100, 100")]
         public global::System.Drawing.Point SettingsPanelPoint {
             get {
                 return ((global::System.Drawing.Point)(this["SettingsPanelPoint"]));
