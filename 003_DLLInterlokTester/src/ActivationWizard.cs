@@ -12,7 +12,6 @@ using System.Security.AccessControl;
 using System.Text.RegularExpressions;
 using LandeZaSoftwareActivation;
 using DLLInterlokTester.WebActivationServices;
-using DLLInterlokTester.Helpers;
 
 namespace DLLInterlokTester
 {
