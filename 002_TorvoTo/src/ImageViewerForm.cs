@@ -837,14 +837,14 @@ namespace TorvoTo
 			l_Item.Text = string.Format(TorvoTo.Properties.Resources.ActivateSoftware, p.PlugIn.Name);
 			// Exactly one of the activate and transfer items is enabled, based on the protection
 			// status read at registration.
-			l_Item.Enabled = (l_State != AuthorizationState.LICENSED);
+			l_Item.Enabled = (l_State != AuthorizationState.authorized_full);
 			l_Item.Click += new EventHandler(pluginActivate);
 			helpToolStripMenuItem.DropDownItems.Add(l_Item);
 
 			l_Item = new ToolStripMenuItem();
 			l_Item.Tag = p.PlugIn;
 			l_Item.Text = string.Format(TorvoTo.Properties.Resources.TransferLicense, p.PlugIn.Name);
-			l_Item.Enabled = (l_State == AuthorizationState.LICENSED);
+			l_Item.Enabled = (l_State == AuthorizationState.authorized_full);
 			l_Item.Click += new EventHandler(pluginDeactivate);
 			helpToolStripMenuItem.DropDownItems.Add(l_Item);
 			return true;

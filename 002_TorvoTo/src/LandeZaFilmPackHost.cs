@@ -2,7 +2,7 @@ using System;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using TorvoTo;
-using PluginBase;
+using PlugInBase;
 using TorvoTo.Properties;
 
 namespace TorvoTo
@@ -33,6 +33,11 @@ namespace TorvoTo
             }
         }
     }
+    /// <summary>
+    /// Handles a file dropped on the image area; returns true when the file could be processed.
+    /// </summary>
+    public delegate bool FileDroppedEventHandler(object sender, FileDroppedEventArgs args);
+
     public class ScaleChangedEventArgs : EventArgs
     {
         private float zoomScale;
@@ -57,4 +62,5 @@ namespace TorvoTo
             }
         }
     }
+    public delegate void ScaleChangedEventHandler(object sender, ScaleChangedEventArgs args);
 }
