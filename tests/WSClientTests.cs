@@ -26,21 +26,26 @@ namespace Tests
     {
         public override void Before(MethodInfo methodUnderTest)
         {
-            WSClientTests.Settings[WSClientTests.UrlSetting] = WSClientTests.ConfiguredUrl;
+            WSClientTests.Settings[WSClientTests.UrlSetting] = ActivationServerFixture.Url ?? WSClientTests.ConfiguredUrl;
         }
     }
 
     /// <summary>
-    /// Runs the activation server stand-in (stubs/activationserver/server.py) on the port of the
-    /// service address in Tests.dll.config while the tests of the "ActivationServer" collection run.
+    /// Runs the activation server stand-in (stubs/activationserver/server.py) on a free port while
+    /// the tests of the "ActivationServer" collection run; they reach it through Url.
     /// </summary>
     public class ActivationServerFixture : IDisposable
     {
         private Process server;
 
+        /// <summary>
+        /// The service address of the running stand-in; null when none runs.
+        /// </summary>
+        public static string Url;
+
         public ActivationServerFixture()
         {
-            int port = new Uri(WSClientTests.ConfiguredUrl).Port;
+            int port = WSClientTests.FreePort();
             string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 "..", "stubs", "activationserver", "server.py"));
             ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + script + "\" --port " + port);
@@ -57,10 +62,14 @@ namespace Tests
                 Dispose();
                 throw new InvalidOperationException("activation server stand-in did not start: " + line);
             }
+            UriBuilder url = new UriBuilder(WSClientTests.ConfiguredUrl);
+            url.Port = port;
+            Url = url.Uri.ToString();
         }
 
         public void Dispose()
         {
+            Url = null;
             if (server == null)
                 return;
             if (!server.HasExited)
@@ -112,6 +121,18 @@ namespace Tests
         public static string ServiceUrl
         {
             get { return (string)Settings[UrlSetting]; }
+        }
+
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         static object CurrentPage(ActivationWizard wizard)
@@ -211,10 +232,7 @@ namespace Tests
         [Fact]
         public void NoServerListeningIsAFailedExchange()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int closedPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int closedPort = FreePort();
             string saved = ServiceUrl;
             Settings[UrlSetting] = "http://127.0.0.1:" + closedPort + "/WS2/Service.asmx";
             try
