@@ -37,6 +37,7 @@ namespace Tests
     public class ActivationServerFixture : IDisposable
     {
         private Process server;
+        private int serverPid;
 
         /// <summary>
         /// The service address of the running stand-in; null when none runs.
@@ -55,13 +56,16 @@ namespace Tests
             server = Process.Start(psi);
             server.ErrorDataReceived += delegate { };
             server.BeginErrorReadLine();
-            // The server prints its address once it listens.
+            // Once it listens the server prints its address and its own pid, which differs from
+            // server.Id when python3 is a launcher script.
             string line = server.StandardOutput.ReadLine();
-            if (line == null || !line.Contains("listening"))
+            int pidAt = line == null ? -1 : line.LastIndexOf("(pid ");
+            if (pidAt < 0)
             {
                 Dispose();
                 throw new InvalidOperationException("activation server stand-in did not start: " + line);
             }
+            serverPid = int.Parse(line.Substring(pidAt + 5).TrimEnd(')'));
             UriBuilder url = new UriBuilder(WSClientTests.ConfiguredUrl);
             url.Port = port;
             Url = url.Uri.ToString();
@@ -72,6 +76,21 @@ namespace Tests
             Url = null;
             if (server == null)
                 return;
+            if (serverPid > 0)
+            {
+                try
+                {
+                    using (Process p = Process.GetProcessById(serverPid))
+                    {
+                        p.Kill();
+                        p.WaitForExit(5000);
+                    }
+                }
+                catch (ArgumentException)
+                {
+                    // already gone
+                }
+            }
             if (!server.HasExited)
                 server.Kill();
             server.WaitForExit(5000);

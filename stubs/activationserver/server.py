@@ -17,9 +17,11 @@ that is not the action's element gets a SOAP fault, as an ASMX service does.
 
 Listens on 127.0.0.1 only. Start:
     python3 stubs/activationserver/server.py --port 8731
-Stops on SIGTERM or SIGINT. Each call is logged to stderr.
+It prints its address and pid, and stops on SIGTERM (kill <pid>) or SIGINT.
+Each call is logged to stderr.
 """
 import argparse
+import os
 import signal
 import sys
 import xml.etree.ElementTree as ET
@@ -175,7 +177,10 @@ def main():
         raise KeyboardInterrupt
 
     signal.signal(signal.SIGTERM, stop)
-    print("activationserver: listening on http://127.0.0.1:%d/WS2/Service.asmx" % args.port, flush=True)
+    # The pid is this interpreter's own: a launcher (such as a pyenv shim) may stand between the
+    # caller and this process, and stopping the launcher leaves the server running.
+    print("activationserver: listening on http://127.0.0.1:%d/WS2/Service.asmx (pid %d)"
+          % (args.port, os.getpid()), flush=True)
     try:
         server.serve_forever()
     except KeyboardInterrupt:
