@@ -311,7 +311,7 @@ namespace Tests
         [Fact]
         public void V5_FilmLookFromToolsRendersTheShownRegionAndMarksModified()
         {
-            Open(MakeImage("film.jpg", 120, 80, ImageFormat.Jpeg));
+            Open(MakeImage("film.jpg", 800, 500, ImageFormat.Jpeg));
             Assert.False(m_Form.IsDirty);
             ToolStripItem l_Item = Get<ToolStripMenuItem>("toolsToolStripMenuItem").DropDownItems[1];
             l_Item.PerformClick();
@@ -324,8 +324,16 @@ namespace Tests
             ((ComboBox)PanelControl("comboBoxRendition")).SelectedIndex = 3; // black and white film
             Pump();
             Assert.True(m_Form.IsDirty);
-            Assert.True(IsGrey(Control.CorrectedImage.GetPixel(10, 40)) && IsGrey(Control.CorrectedImage.GetPixel(110, 40)));
+            Assert.True(IsGrey(Control.CorrectedImage.GetPixel(10, 40)) && IsGrey(Control.CorrectedImage.GetPixel(790, 40)));
             Assert.False(IsGrey(Control.OriginalImage.GetPixel(10, 40)));
+
+            // zoomed in, the shown region is rendered in place: the same pixels as when fitted
+            Color[] l_Fitted = { Control.CorrectedImage.GetPixel(300, 200), Control.CorrectedImage.GetPixel(390, 250), Control.CorrectedImage.GetPixel(410, 250) };
+            Zoom.SelectedIndex = (int)ZoomFactor.Zoom200;
+            Call("toolStripComboBoxZoom_DropDownClosed", Zoom, EventArgs.Empty);
+            Pump();
+            Assert.True(Control.ROI.Contains(300, 200) && !Control.IsFullImageDisplayed);
+            Assert.Equal(l_Fitted, new[] { Control.CorrectedImage.GetPixel(300, 200), Control.CorrectedImage.GetPixel(390, 250), Control.CorrectedImage.GetPixel(410, 250) });
 
             // its close box hides the window; Tools shows it again
             l_Settings.Close();
