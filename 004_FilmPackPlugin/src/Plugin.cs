@@ -176,8 +176,11 @@ namespace FilmPackPlugin
             Bitmap l_Result = imageToCorrect.Clone(new Rectangle(Point.Empty, imageToCorrect.Size), PixelFormat.Format32bppArgb);
             if (roi.Width <= 0 || roi.Height <= 0)
                 return l_Result;
-            BitmapData l_Data = l_Result.LockBits(roi, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
-            bool l_Done = m_Engine.ApplyFilters(m_ProxySuite, l_Data.Scan0.ToPointer(), (int)LANDEZAPixelFormat.LANDEZAPixelFormat_BGRA,
+            // The whole bitmap is locked and the region addressed inside it: libgdiplus writes a
+            // locked sub-rectangle back to the wrong place.
+            BitmapData l_Data = l_Result.LockBits(new Rectangle(Point.Empty, l_Result.Size), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+            byte* l_Region = (byte*)l_Data.Scan0.ToPointer() + (long)roi.Y * l_Data.Stride + roi.X * 4;
+            bool l_Done = m_Engine.ApplyFilters(m_ProxySuite, l_Region, (int)LANDEZAPixelFormat.LANDEZAPixelFormat_BGRA,
                                                 l_Data.Stride, roi.Width, roi.Height, 8);
             l_Result.UnlockBits(l_Data);
             if (l_Done == false)
