@@ -38,10 +38,9 @@ DEMO_DENIED_NO_SLOT = 5      # DemoExtensionReturnValue.DeniedNoSlotLeft: no dem
 ACCOUNT_NOT_FOUND = 1        # AccountVerification.NoAccountFound
 DB_INVALID_ACTIVATION_CODE = 1  # DBOperationStatusCode.InvalidActivationCode: no record may hang on an unknown number
 ACTIVATION_REFUSED = "ERROR"  # the response code the client reads as a refused authorization
-SERVICE_VERSION = 1
 
 
-# method name -> (parameter names, function of the parameters giving the result XML or None for void)
+# method name -> (parameter names, function of the parameters giving the result XML)
 def _int(v):
     return str(int(v))
 
@@ -56,28 +55,19 @@ def _demo_extension(p):
 
 
 METHODS = {
-    "GetVersion": ([], lambda p: _int(SERVICE_VERSION)),
-    "CheckForUpdate": (["product_id", "product_internalversion"], lambda p: _str("")),
-    "GetFilmPackKeyFromActivationCode": (["strActivationCode"], lambda p: _str("")),
     "GetActivationCodeFromFilmPackKey": (["strFilmPackKey"], lambda p: _str("")),
     "GetCouldBeFilmPackKey": (["strActivationNumber"], lambda p: _str("false")),
     "GetSupportTypeByActivationNumber": (["strActivationNumber"], lambda p: _int(AN_INVALID)),
     "GetSoftwareVariationByActivationNumber": (["strActivationNumber"], lambda p: _int(AN_INVALID)),
     "GetActivationStatusForActivationNumber": (["strActivationNumber"], lambda p: _int(AN_INVALID)),
     "KillDemo": (["challengeCode", "productCode"], lambda p: _str("")),
-    "KillDemoWithToken": (["challengeCode", "productCode"], lambda p: _str("")),
-    "GetCrossBean": (["cmdLine"], lambda p: _str("")),
     "PerformInterlokActivation": (["strActivationNumber", "strMachineID", "strChallengeCode"],
                                   lambda p: _str(ACTIVATION_REFUSED)),
-    "UpdateCustomerProfile": (["strActivationNumber", "platform", "os", "landezaVersion", "moduleList"],
-                              lambda p: _int(DB_INVALID_ACTIVATION_CODE)),
     "CreateCustomerRecord": (["fields", "strActivationNumber"], lambda p: _int(DB_INVALID_ACTIVATION_CODE)),
     "UpdateCustomerRecord": (["strEmail", "strPassword", "strActivationNumber", "version", "prodType", "os"],
                              lambda p: _int(ACCOUNT_NOT_FOUND)),
-    "LogUnexepectedEvent": (["severity", "errorCode", "errorDescription"], None),
     "ReturnLicense": (["activationCode", "machineID"], lambda p: _int(DEAUTH_DOES_NOT_EXIST)),
     "RequestDemoExtension": (["challengeCode", "machineID", "productCode", "productVersion"], _demo_extension),
-    "CustomerDBUpdateCustomerProfileData": (["data"], lambda p: "InvalidActivationCode"),
 }
 
 SECRET_PARAMS = {"strPassword"}
@@ -136,8 +126,6 @@ def handle_call(action, data):
     shown = dict((k, "***" if k in SECRET_PARAMS else v) for k, v in params.items())
     sys.stderr.write("activationserver: %s %s (user %s)\n"
                      % (name, shown, auth.findtext("{%s}User" % NS)))
-    if result is None:
-        return envelope('<%sResponse xmlns="%s" />' % (name, NS))
     return envelope('<%sResponse xmlns="%s"><%sResult>%s</%sResult></%sResponse>'
                     % (name, NS, name, result(params), name, name))
 
