@@ -407,15 +407,27 @@ namespace Tests
             Func<string> l_Dialog = Answer(delegate(Form f) { Answer(DialogResult.Cancel); return DialogResult.Yes; });
             Assert.True(l_Prompt());
             l_Dialog();
-            // Yes, then saved: go on, no longer modified
+            // a film chosen on the panel modifies the image; Yes, then saved: go on, no longer modified
+            m_Form.IsDirty = false;
+            ((ComboBox)PanelControl("comboBoxRendition")).SelectedIndex = 3;
+            Pump();
+            Assert.True(m_Form.IsDirty);
             string l_Path = Path.Combine(Dir, "dirty_saved.jpg");
             l_Dialog = Answer(delegate(Form f) { AnswerSave(l_Path); return DialogResult.Yes; });
-            Assert.False(l_Prompt());
+            Call("DoFileSave", l_Args);
+            Assert.False((bool)l_Args[0]);
             l_Dialog();
             Assert.True(File.Exists(l_Path) && !m_Form.IsDirty);
 
+            // re-rendering the film look for a zoom, or for a newly opened image, modifies nothing
+            Zoom.SelectedIndex = (int)ZoomFactor.Zoom200;
+            Call("toolStripComboBoxZoom_DropDownClosed", Zoom, EventArgs.Empty);
+            Pump();
+            Assert.False(m_Form.IsDirty);
+            Open(MakeImage("dirty2.jpg", 60, 40, ImageFormat.Jpeg));
+            Assert.False(m_Form.IsDirty);
+
             // not modified: no prompt at all
-            m_Form.IsDirty = false;
             Call("DoFileSave", l_Args);
             Assert.False((bool)l_Args[0]);
 

@@ -135,19 +135,6 @@ namespace FilmPackPlugin
             }
         }
 
-        /// <summary>
-        /// True when the settings give an image other than the original.
-        /// </summary>
-        public bool ChangesImage
-        {
-            get
-            {
-                return Activated && (FilmProfile != FilmType.RenderingOriginal || Contrast != ContrastMode.ModeContrastOriginal ||
-                                     Saturation != SaturationMode.ModeSaturationOriginal || Toning != SpecialMode.BWS_None ||
-                                     (GrainFilm != FilmType.RenderingNoGrain && GrainIntensity > 0));
-            }
-        }
-
         #endregion
 
         #region -- METHODS --

@@ -139,8 +139,7 @@ namespace FilmPackPlugin
 
         /// <summary>
         /// Renders the host's region of interest with the current settings into
-        /// Host.CorrectedImage; the host is marked modified when the settings change the image.
-        /// Nothing is rendered before OnImageChanged has made the proxy suite.
+        /// Host.CorrectedImage. Nothing is rendered before OnImageChanged has made the proxy suite.
         /// </summary>
         public unsafe void CorrectROI(object sender, EventArgs e)
         {
@@ -149,8 +148,6 @@ namespace FilmPackPlugin
             Rectangle l_ROI = Rectangle.Round(m_Host.ROI);
             l_ROI.Intersect(new Rectangle(Point.Empty, m_Host.OriginalImage.Size));
             ProcessImage(l_ROI);
-            if (m_Panel.ChangesImage)
-                m_Host.IsDirty = true;
         }
 
         /// <summary>
@@ -204,6 +201,8 @@ namespace FilmPackPlugin
         {
             SendParameters();
             CorrectROI(this, EventArgs.Empty);
+            if (m_Host != null && m_Host.OriginalImage != null)
+                m_Host.IsDirty = true;
         }
 
         /// <summary>
