@@ -518,7 +518,7 @@ namespace Tests
         {
             ToolStripItemCollection l_Help = Get<ToolStripMenuItem>("helpToolStripMenuItem").DropDownItems;
             // the FilmPack stand-in is not licensed: activate on, transfer off
-            Assert.Equal("Activate Software", l_Help[1].Text);
+            Assert.Equal(new[] { "Activate FilmPack", "Transfer FilmPack license" }, new[] { l_Help[1].Text, l_Help[2].Text });
             Assert.True(l_Help[1].Enabled);
             Assert.False(l_Help[2].Enabled);
             l_Help[1].PerformClick();
