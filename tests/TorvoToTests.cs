@@ -490,7 +490,7 @@ namespace Tests
             });
             Click("aboutToolStripMenuItem");
             Assert.Equal("About FilmPack", l_Dialog());
-            Assert.StartsWith("Version ", l_Version);
+            Assert.Equal("Version 1.0.0.0", l_Version);
         }
 
         /// <summary>
