@@ -128,19 +128,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// Answers the save dialog as the user does: types pPath as the file name, clicks Save.
+        /// Answers the save dialog as the user does: types pPath as the file name and clicks Save,
+        /// or with no path clicks Cancel.
         /// </summary>
         static Func<string> AnswerSave(string pPath)
         {
-            File.Delete(pPath);
+            if (pPath != null)
+                File.Delete(pPath);
             return Answer(delegate(Form f)
             {
-                foreach (Control l_Control in f.Controls)
-                    if (l_Control.GetType() == typeof(ComboBox) && ((ComboBox)l_Control).DropDownStyle == ComboBoxStyle.DropDown)
-                        l_Control.Text = pPath;
-                foreach (Control l_Control in f.Controls)
-                    if (l_Control is Button && l_Control.Text == "Save")
-                        ((Button)l_Control).PerformClick();
+                WizardPagesTests.ClickFileDialog(f, pPath == null ? "cancelButton" : "openSaveButton", pPath);
                 return DialogResult.None;
             });
         }
@@ -378,7 +375,7 @@ namespace Tests
                 Assert.True(new FileInfo(Path.Combine(Dir, "packed.tif")).Length < new FileInfo(Path.Combine(Dir, "out.tif")).Length);
 
                 // a cancelled dialog saves nothing
-                Func<string> l_Cancel = Answer(DialogResult.Cancel);
+                Func<string> l_Cancel = AnswerSave(null);
                 Assert.False(m_Form.SaveImage());
                 l_Cancel();
             }
@@ -404,7 +401,7 @@ namespace Tests
             l_Box();
 
             // Yes, then the save dialog cancelled: stay
-            Func<string> l_Dialog = Answer(delegate(Form f) { Answer(DialogResult.Cancel); return DialogResult.Yes; });
+            Func<string> l_Dialog = Answer(delegate(Form f) { AnswerSave(null); return DialogResult.Yes; });
             Assert.True(l_Prompt());
             l_Dialog();
             // a film chosen on the panel modifies the image; Yes, then saved: go on, no longer modified

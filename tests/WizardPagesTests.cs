@@ -97,11 +97,7 @@ namespace Tests
                         f.DialogResult = answer;
                     }
                     else if (f.GetType().Name == "DialogForm" && f.Visible)
-                    {
-                        object dialog = Get(f, "owner");
-                        Ctl(dialog, "fileNameComboBox").Text = fileName;
-                        ((Button)Get(dialog, "openSaveButton")).PerformClick();
-                    }
+                        ClickFileDialog(f, "openSaveButton", fileName);
                 }
             };
             t.Start();
@@ -115,6 +111,31 @@ namespace Tests
                 t.Dispose();
             }
             return texts;
+        }
+
+        /// <summary>
+        /// Types fileName (unless null) into Mono's file dialog shown by dialogForm and clicks its button.
+        /// The dialog draws thumbnails of the images it lists on a thread that holds a lock while it
+        /// waits for the UI thread, and its buttons take that lock on the UI thread: a click at that
+        /// moment never returns. So the click is made holding the lock.
+        /// </summary>
+        internal static void ClickFileDialog(Form dialogForm, string button, string fileName)
+        {
+            object dialog = Get(dialogForm, "owner");
+            object thumbnails = Get(Get(dialog, "mwfFileView"), "thumbCreator");
+            object thumbnailLock = thumbnails == null ? new object() : Get(thumbnails, "lockobject");
+            while (!System.Threading.Monitor.TryEnter(thumbnailLock))
+                Application.DoEvents();
+            try
+            {
+                if (fileName != null)
+                    Ctl(dialog, "fileNameComboBox").Text = fileName;
+                ((Button)Get(dialog, button)).PerformClick();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(thumbnailLock);
+            }
         }
 
         /// <summary>
