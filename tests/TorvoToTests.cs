@@ -428,13 +428,26 @@ namespace Tests
             Call("DoFileSave", l_Args);
             Assert.False((bool)l_Args[0]);
 
-            // closing with changes, answered Cancel: the window stays
+            // closing with changes, answered Cancel: the window stays, with its image still there to save
             m_Form.IsDirty = true;
             l_Box = Answer(DialogResult.Cancel);
             m_Form.Close();
             Pump();
             l_Box();
             Assert.True(m_Form.Visible && !m_Form.IsDisposed);
+            Assert.NotEqual(IntPtr.Zero, m_Form.LANDEZAImage);
+
+            // closing with changes, answered Yes, and the save fails: the window stays, still modified
+            string l_Bad = Path.Combine(Dir, "dirty.bmp");
+            l_Box = Answer(delegate(Form f)
+            {
+                Answer(delegate(Form g) { WizardPagesTests.ClickFileDialog(g, "openSaveButton", l_Bad); Answer(DialogResult.OK); return DialogResult.None; });
+                return DialogResult.Yes;
+            });
+            m_Form.Close();
+            Pump();
+            l_Box();
+            Assert.True(m_Form.Visible && m_Form.IsDirty && !File.Exists(l_Bad));
         }
 
         [Fact]

@@ -74,13 +74,14 @@ namespace TorvoTo
 				}
 				
 				l_Graphics.ReleaseHdc(l_Hdc);
+				l_Graphics.Dispose();
 				StringBuilder l_SB = new StringBuilder(l_Val + 1);
 				//copy the string into the string builder. We'll need to bypass the padding
 				foreach (Byte car in l_ProfileName)
 				{
 					l_SB.Append((char)car);
 				}
-				m_ScreenProfileName = l_SB.ToString();
+				m_ScreenProfileName = l_SB.ToString().TrimEnd('\0');
 			}
 			#endregion Screen Profile Extraction
 		}
@@ -528,8 +529,9 @@ namespace TorvoTo
 			DoFileSave(out l_Cancel);
 			e.Cancel = l_Cancel;
 
-			//Destroy the LandeZa image
-			DestroyLANDEZAImage();
+			//Destroy the LandeZa image, unless the window stays open
+			if (!l_Cancel)
+				DestroyLANDEZAImage();
 		}
 
 		/// <summary>
@@ -852,15 +854,12 @@ namespace TorvoTo
 
 		public static bool IsChannelBitCount16Bits(Bitmap pBitmap)
 		{
-			// This is true for the listed 16-bit-per-pixel formats and for the 48- and 64-bit
-			// formats. Every other format, including the 24- and 32-bit ones, gives false.
+			// This is true for the 16-bit grayscale format and for the 48- and 64-bit formats.
+			// Every other format, including the other 16-bit and the 24- and 32-bit ones, gives false.
 			Boolean bRet = false;
 
 			switch (pBitmap.PixelFormat)
 			{
-				case PixelFormat.Format16bppRgb555:
-				case PixelFormat.Format16bppRgb565:
-				case PixelFormat.Format16bppArgb1555:
 				case PixelFormat.Format16bppGrayScale:
 				case PixelFormat.Format48bppRgb:
 				case PixelFormat.Format64bppPArgb:
@@ -896,7 +895,7 @@ namespace TorvoTo
 				SettingsForm l_SettingsForm = OpenForm(l_PSF.PlugIn, false);
 				l_SettingsForm.Tag = l_PSF;
 				l_SettingsForm.FormClosing +=new FormClosingEventHandler(SettingsClosing);
-				l_PSF.PlugIn.UserInterface.Enabled = (currentImagePath.Length == 0);
+				l_PSF.PlugIn.UserInterface.Enabled = (currentImagePath.Length != 0);
 			}
 			else
 				l_PSF.Form.BringToFront();
@@ -1237,6 +1236,8 @@ namespace TorvoTo
 				// (ASCII) property values require.
 				l_PropertyItem.Value = new byte[hostString.Length + 1];
 				System.Runtime.InteropServices.Marshal.Copy(hostPointer, l_PropertyItem.Value, 0, hostString.Length);
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(hostPointer);
+				l_PropertyItem.Id = 305;
 				l_PropertyItem.Len = l_PropertyItem.Value.Length;
 				l_PropertyItem.Type = 2;
 				pBitmap.SetPropertyItem(l_PropertyItem);
@@ -1316,6 +1317,7 @@ namespace TorvoTo
 					// Process the whole image
 					l_Algo.ProcessLANDEZAImage(l_Rectangle, l_rotImg);
 
+					bool l_Saved = false;
 					try
 					{
 						Int32 l_JPEGQuality = TorvoTo.Properties.Settings.Default.JPEGQuality;
@@ -1333,6 +1335,8 @@ namespace TorvoTo
 						{
 							MessageBox.Show(TorvoTo.Properties.Resources.CouldNotSaveImage);
 						}
+						else
+							l_Saved = true;
 					}
 					catch
 					{
@@ -1343,6 +1347,9 @@ namespace TorvoTo
 					l_Algo.DestroyLANDEZAImage(l_rotImg);
 
 					Cursor.Current = l_SaveCursor;
+					// A failed save keeps the image modified, so a pending close or open is cancelled.
+					if (!l_Saved)
+						return false;
 					// The dirty flag is cleared here, so a later close or open does not prompt
 					// again.
 					dirty = false;
