@@ -162,7 +162,7 @@ namespace Tests
         #endregion helpers
 
         [Fact]
-        public void V1_StartLoadsThePlugInWithItsMenus()
+        public void StartLoadsThePlugInWithItsMenus()
         {
             Assert.Single(ImageViewerForm.Algos);
             IPlugInBase l_PlugIn = ImageViewerForm.Algos[0];
@@ -179,7 +179,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V2_OpenShowsTheImageFittedAndRefusesOtherFiles()
+        public void OpenShowsTheImageFittedAndRefusesOtherFiles()
         {
             string l_Jpeg = MakeImage("open.jpg", 120, 80, ImageFormat.Jpeg);
             Open(l_Jpeg);
@@ -209,7 +209,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V3_ZoomPresetsTypedPercentAndFit()
+        public void ZoomPresetsTypedPercentAndFit()
         {
             Open(MakeImage("zoom.jpg", 1600, 1200, ImageFormat.Jpeg));
             Zoom.SelectedIndex = (int)ZoomFactor.Zoom150;
@@ -265,7 +265,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V4_RotationTurnsTheShownImageAndCombinesForTheSave()
+        public void RotationTurnsTheShownImageAndCombinesForTheSave()
         {
             Open(MakeImage("rotate.jpg", 120, 80, ImageFormat.Jpeg));
             Click("toolStripButtonRotateRight");
@@ -306,7 +306,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V5_FilmLookFromToolsRendersTheShownRegionAndMarksModified()
+        public void FilmLookFromToolsRendersTheShownRegionAndMarksModified()
         {
             Open(MakeImage("film.jpg", 800, 500, ImageFormat.Jpeg));
             Assert.False(m_Form.IsDirty);
@@ -341,7 +341,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V6_SaveAsJpegAndTiffWithTheLookTagAndPreferences()
+        public void SaveAsJpegAndTiffWithTheLookTagAndPreferences()
         {
             object l_Quality = Setting("JPEGQuality", 95);
             object l_Compress = Setting("TIFFCompress", false);
@@ -451,7 +451,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V7_PreferencesAreKeptOnlyWithOK()
+        public void PreferencesAreKeptOnlyWithOK()
         {
             object[] l_Old = { Setting("JPEGQuality", 80), Setting("TIFFCompress", true), Setting("TIFFForce8Bits", false),
                                Setting("ApplyScreenProfile", true), Setting("Culture", "en-US") };
@@ -490,7 +490,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V8_AboutBox()
+        public void AboutBox()
         {
             string l_Version = null;
             Func<string> l_Dialog = Answer(delegate(Form f)
@@ -524,7 +524,7 @@ namespace Tests
         }
 
         [Fact]
-        public void V9_HelpActivateAndTransferFollowTheProtectionStatus()
+        public void HelpActivateAndTransferFollowTheProtectionStatus()
         {
             ToolStripItemCollection l_Help = Get<ToolStripMenuItem>("helpToolStripMenuItem").DropDownItems;
             // the FilmPack stand-in is not licensed: activate on, transfer off
