@@ -1203,15 +1203,15 @@ namespace TorvoTo
 			// Create an encoder parameter for image quality
 			System.Drawing.Imaging.Encoder l_QualityEncoder = System.Drawing.Imaging.Encoder.Quality;
 
-			// The cast to long selects the EncoderParameter constructor that takes a numeric value
-			// for the quality encoder.
-			long createEncoderParameters = (long)(TorvoTo.Properties.Settings.Default.JPEGQuality);
+			// A long selects the EncoderParameter constructor that takes a numeric value for the
+			// quality encoder.
+			long l_Quality = TorvoTo.Properties.Settings.Default.JPEGQuality;
 
 			// Create an EncoderParameters object.
 			// An EncoderParameters object has an array of EncoderParameter
 			// objects. In this case, there is only one
 			// EncoderParameter object in the array.
-			EncoderParameter l_QualityParameter = new EncoderParameter(l_QualityEncoder, createEncoderParameters);
+			EncoderParameter l_QualityParameter = new EncoderParameter(l_QualityEncoder, l_Quality);
 			pEncoderParameters = new EncoderParameters(1);
 			pEncoderParameters.Param[0] = l_QualityParameter;
 
