@@ -29,7 +29,7 @@ namespace TorvoTo
 		private List<PluginSettingsForm> plugins = new List<PluginSettingsForm>();
 		private static List<PlugInBase.IPlugInBase> algos = new List<PlugInBase.IPlugInBase>();
 		private string currentImagePath = "";
-		private float lastZoomFactor;
+		private float lastZoomScale;
 		private bool dirty;
 		private List<string> acceptedExtensions = new List<string>();
 		private ImageControl imageControl1;
@@ -1143,14 +1143,14 @@ namespace TorvoTo
 					imageControl1.ZoomToFit = true;
 					break;
 				default:
-					float l_float = 0.0f;
+					float l_Percent = 0.0f;
 					try
 					{
 						// Custom text such as "150%" gives a scale of 1.5. Unparsable text, or a
 						// value at or below zero, keeps the scale at 1.0.
-						l_float = float.Parse(toolStripComboBoxZoom.Text.Replace("%", ""));
-						if (l_float > 0f)
-							zoom = l_float / 100.0f;
+						l_Percent = float.Parse(toolStripComboBoxZoom.Text.Replace("%", ""));
+						if (l_Percent > 0f)
+							zoom = l_Percent / 100.0f;
 					}
 					catch
 					{
@@ -1161,13 +1161,13 @@ namespace TorvoTo
 				imageControl1.ZoomScale = zoom;
 
 			// If we are zooming from x% to bigger - tell the engine to rescan the region of interest
-			if ((lastZoomFactor <= 1.0f && zoom >= 1.0f) || factor == ZoomFactor.Fit)
+			if ((lastZoomScale <= 1.0f && zoom >= 1.0f) || factor == ZoomFactor.Fit)
 			{
 				CorrectROI(this, EventArgs.Empty);
 			}
 			// This keeps the scale for the next crossing test. For Fit it stores 1.0, not the
 			// fitted scale.
-			lastZoomFactor = zoom;
+			lastZoomScale = zoom;
 		}
 
 		/// <summary>
