@@ -830,7 +830,7 @@ namespace TorvoTo
 			// items below carry the plug-in itself. Each click handler casts to the matching type.
 			l_Item.Tag = p;
 			l_Item.Text = p.PlugIn.ShowName;
-			l_Item.Click += new EventHandler(pluginMenuClik);
+			l_Item.Click += new EventHandler(pluginMenuClick);
 			toolsToolStripMenuItem.DropDownItems.Add(l_Item);
 			AuthorizationState l_State = p.PlugIn.GetProtectionStatus();
 
@@ -884,7 +884,7 @@ namespace TorvoTo
 			IPlugInBase l_PlugIn = (IPlugInBase)l_Item.Tag;
 			l_PlugIn.ActivatePlugin();
 		}
-		private void pluginMenuClik(object sender, EventArgs e)
+		private void pluginMenuClick(object sender, EventArgs e)
 		{
 			ToolStripMenuItem l_Item = (ToolStripMenuItem)(sender);
 			PluginSettingsForm l_PSF = (PluginSettingsForm)l_Item.Tag;
