@@ -10,7 +10,7 @@ namespace TorvoTo
 	public class FormPreferences : System.Windows.Forms.Form
 	{
 		#region Attributes
-		private int m_Value;
+		private int m_JPEGQuality;
 		private bool m_UseScreenProfile;
 		private string m_Culture = "";
 		private bool m_Force8Bits;
@@ -28,12 +28,12 @@ namespace TorvoTo
 		/// <summary>
 		/// JPEG quality, 0 to 100.
 		/// </summary>
-		public int Value
+		public int JPEGQuality
 		{
-			get { return m_Value; }
+			get { return m_JPEGQuality; }
 			set
 			{
-				m_Value = value;
+				m_JPEGQuality = value;
 				numericUpDownJPEGQuality.Value = Math.Max(numericUpDownJPEGQuality.Minimum, Math.Min(numericUpDownJPEGQuality.Maximum, value));
 			}
 		}
@@ -87,7 +87,7 @@ namespace TorvoTo
 		#region Event Handlers
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			m_Value = (int)numericUpDownJPEGQuality.Value;
+			m_JPEGQuality = (int)numericUpDownJPEGQuality.Value;
 			m_UseScreenProfile = checkBoxScreenProfile.Checked;
 			if (comboBoxCulture.SelectedItem != null)
 				m_Culture = (string)comboBoxCulture.SelectedItem;

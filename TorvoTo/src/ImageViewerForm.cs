@@ -1373,13 +1373,13 @@ namespace TorvoTo
 		private void preferencesToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 			FormPreferences l_Prefs = new FormPreferences();
-			l_Prefs.Value = TorvoTo.Properties.Settings.Default.JPEGQuality;
+			l_Prefs.JPEGQuality = TorvoTo.Properties.Settings.Default.JPEGQuality;
 			l_Prefs.UseScreenProfile = TorvoTo.Properties.Settings.Default.ApplyScreenProfile;
 			l_Prefs.Culture = TorvoTo.Properties.Settings.Default.Culture;
 			l_Prefs.Force8Bits = TorvoTo.Properties.Settings.Default.TIFFForce8Bits;
 			l_Prefs.CompressTIFF = TorvoTo.Properties.Settings.Default.TIFFCompress;
 			l_Prefs.ShowDialog();
-			TorvoTo.Properties.Settings.Default.JPEGQuality = l_Prefs.Value;
+			TorvoTo.Properties.Settings.Default.JPEGQuality = l_Prefs.JPEGQuality;
 			TorvoTo.Properties.Settings.Default.ApplyScreenProfile = l_Prefs.UseScreenProfile;
 			TorvoTo.Properties.Settings.Default.Culture = l_Prefs.Culture;
 			TorvoTo.Properties.Settings.Default.TIFFForce8Bits = l_Prefs.Force8Bits;
