@@ -67,7 +67,7 @@ namespace FilmPackPlugin
             {
                 case FilmType.RenderingEkta100VS:
                 case FilmType.RenderingKod64:
-                case FilmType.RenderingColorPositiveFilmFirst:
+                case FilmType.RenderingAstia:
                 case FilmType.RenderingProvia:
                 case FilmType.RenderingVelvia:
                     result = true;
