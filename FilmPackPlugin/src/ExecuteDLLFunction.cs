@@ -646,7 +646,7 @@ namespace FilmPackPlugin
             try
             {
                 IntPtr procaddress;
-                void *lScanStr;
+                void *lTagValue;
                 AddSoftwareTag fonction;
 
                 // An empty or null tag is refused before the library is touched, so no empty tag
@@ -662,9 +662,9 @@ namespace FilmPackPlugin
                     return false;
                 fonction = (AddSoftwareTag)Marshal.GetDelegateForFunctionPointer(procaddress, typeof(AddSoftwareTag));
                 // The tag text is sent as an ANSI copy that is freed right after the call.
-                lScanStr = Marshal.StringToHGlobalAnsi(pTagValue).ToPointer();
-                void* ptr = fonction(pObject, pLANDEZAImage, lScanStr);
-                Marshal.FreeHGlobal(new IntPtr(lScanStr));
+                lTagValue = Marshal.StringToHGlobalAnsi(pTagValue).ToPointer();
+                void* ptr = fonction(pObject, pLANDEZAImage, lTagValue);
+                Marshal.FreeHGlobal(new IntPtr(lTagValue));
                 // The export returns a pointer; only its being non-null is kept, and the pointer
                 // itself is dropped.
                 return ptr != null;
