@@ -187,7 +187,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W3_SerialAndOnlineActivationAreRefusedOnTheSerialPage()
+        public void SerialAndOnlineActivationAreRefusedOnTheSerialPage()
         {
             Assert.StartsWith("http://127.0.0.1:", ServiceUrl);
             WithFilmPack(delegate (LandeZaProduct fp)
@@ -224,23 +224,23 @@ namespace Tests
             {
                 WSClient c = WSClient.Client;
 
-                // W2: no demo slot, and no response code for ManualActivate.
+                // Demo extension: no demo slot, and no response code for ManualActivate.
                 DemoExtension rec = c.RequestDemoExtension(fp.GetChallengeCode(), fp.GetMachineID(), fp.Trigram, fp.Version);
                 Assert.Equal(DemoExtensionReturnValue.DeniedNoSlotLeft, (DemoExtensionReturnValue)rec.ResponseValue);
                 Assert.Equal("", rec.ResponseCode);
 
-                // W7: not an old FilmPack key (the warning click goes on), no licence to take back,
-                // no code that ends the demo.
+                // Licence transfer: not an old FilmPack key (the warning click goes on), no licence
+                // to take back, no code that ends the demo.
                 Assert.False(c.ActivationNumberIsOldFilmPack(FilmPackSerial));
                 Assert.Equal(DeauthReturnValue.DoesNotExist, c.Deauthorize(FilmPackSerial, fp.GetMachineID()));
                 Assert.Equal("", c.KillDemo(fp.GetChallengeCode(), fp.Trigram));
 
-                // W3 lookups: no status, no support type, no activation code for a key.
+                // Serial lookups: no status, no support type, no activation code for a key.
                 Assert.Equal(ActivationNumberStatus.Invalid, c.GetActivationStatus(FilmPackSerial));
                 Assert.Equal(ActivationNumberStatus.Invalid, c.GetSupportType(FilmPackSerial));
                 Assert.Equal("", c.GetA1Code(FilmPackSerial));
 
-                // W5: no account found, none created for an unknown activation number.
+                // Account: no account found, none created for an unknown activation number.
                 Assert.Equal(AccountVerification.NoAccountFound,
                     c.UpdateCustomerRecordWithSerialNumber("a@example.org", "secret1", FilmPackSerial, fp.Version, fp.ProductType));
                 Assert.Equal(DLLInterlokTester.DBOperationStatusCode.InvalidActivationCode,

@@ -63,7 +63,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W1_MainArgumentsAndExitCodes()
+        public void MainArgumentsAndExitCodes()
         {
             string page;
             // No action flag, no UID, unknown UID: exit 0 and no window.
