@@ -31,7 +31,7 @@ from xml.sax.saxutils import escape
 NS = "opticsPro/WebServices"
 SOAP_NS = "http://schemas.xmlsoap.org/soap/envelope/"
 
-# Values of the client's enums (DLLInterlokTester/Window1.cs) that the refusals use.
+# Values of the client's enums (DLLInterlokTester/src/Enums.cs) that the refusals use.
 AN_INVALID = -1              # ActivationNumberStatus.Invalid: an activation number this server does not know
 DEAUTH_DOES_NOT_EXIST = 1    # DeauthReturnValue.DoesNotExist: no activation to take back
 DEMO_DENIED_NO_SLOT = 5      # DemoExtensionReturnValue.DeniedNoSlotLeft: no demo slot to give
