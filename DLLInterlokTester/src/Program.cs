@@ -135,16 +135,16 @@ namespace DLLInterlokTester
 
             bool protectionOpened = false;
             bool showDemoWarning = true;
-            bool usingPhotoshop = false;
-            bool licenseTransferToDo = false;
+            bool forced = false;
+            bool hideWizard = false;
             if (argsList.Contains("-f")) // -- Forced the pop of the Activation Wizard
             {
-                usingPhotoshop = true;
+                forced = true;
             }
             if (argsList.Contains("-h")) // hide demo warning
             {
                 // "-h" suppresses the wizard entirely, even when "-f" is present.
-                licenseTransferToDo = true;
+                hideWizard = true;
             }
 
             // -- getting protection error to handle activation wizard display mode
@@ -221,9 +221,9 @@ namespace DLLInterlokTester
 
             if (protectionOpened)
             {
-                if (!(licenseTransferToDo))
+                if (!(hideWizard))
                 {
-                    if (showDemoWarning || usingPhotoshop)
+                    if (showDemoWarning || forced)
                     {
                         ActivationWizard w = new ActivationWizard();
                         w.Request = requestedAction;
