@@ -52,24 +52,24 @@ namespace DLLInterlokTester
 
             if (product.Family == LandeZaSoftwareActivation.LandeZaProductFamilyType.OpticsPro)
             {
-                string cs = "";
-                string[] l = { "", "de-DE", "fr-FR", "", "ja-JP" };
+                string cultureName = "";
+                string[] cultureNames = { "", "de-DE", "fr-FR", "", "ja-JP" };
                 // The stored language number indexes the culture table: 1 gives "de-DE", 2 "fr-FR"
                 // and 4 "ja-JP".
-                int n = ActivationWizard.GetStoredOpticsProLanguage();
+                int language = ActivationWizard.GetStoredOpticsProLanguage();
                 try
                 {
-                    // The catch swallows an out-of-range index, so cs keeps its initial value and
-                    // startup carries on.
-                    cs = l[n];
+                    // The catch swallows an out-of-range index, so cultureName keeps its initial value
+                    // and startup carries on.
+                    cultureName = cultureNames[language];
                 }
                 catch 
                 {                    
                 }
                 // Both cultures are set before any form is built, so the wizard's resources load
                 // in the host's language.
-                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo(cs);
-                System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo(cs);
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo(cultureName);
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureName);
             }
 
             bool autoInvoke = true;
