@@ -1068,8 +1068,7 @@ namespace DLLInterlokTester
 
 		private void ActivationWizard_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			char key = (char)27;
-			if (e.KeyChar == key)
+			if (e.KeyChar == (char)Keys.Escape)
 			{
 				Close();
 			}
