@@ -561,7 +561,7 @@ namespace DLLInterlokTester
 				GetStoredOpticsProModulesList());
 			System.Net.WebClient wc = new System.Net.WebClient();
 			Uri url = new Uri(sb.ToString());
-			byte[] myBin = wc.DownloadData(url);
+			wc.DownloadData(url);
 
 			Cursor = curs;
 		}
