@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The activation wizard's pages (W2-W8) as ActivationWizard installs and joins them; the
+    /// The activation wizard's pages as ActivationWizard installs and joins them; the
     /// user's clicks reach each page's own click handler. The web calls go to the activation
     /// server stand-in, which refuses everything.
     /// </summary>
@@ -182,7 +182,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W2_WelcomeButtonsLeadWhereTheWizardSendsThem()
+        public void WelcomeButtonsLeadWhereTheWizardSendsThem()
         {
             WithWizard("FP1", RequestedActionType.Activation, delegate (ActivationWizard w, LandeZaProduct fp)
             {
@@ -231,7 +231,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W2_TrialDaysLaunchAndDoNotShowAgain()
+        public void TrialDaysLaunchAndDoNotShowAgain()
         {
             WithWizard("FP1", RequestedActionType.Activation, delegate (ActivationWizard w, LandeZaProduct fp)
             {
@@ -271,7 +271,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W3_SerialPageHandsTheTypedSerialToTheWizard()
+        public void SerialPageHandsTheTypedSerialToTheWizard()
         {
             WithWizard("FP1", RequestedActionType.Activation, delegate (ActivationWizard w, LandeZaProduct fp)
             {
@@ -328,7 +328,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W4_ManualActivationChallengeRequestFileAndResponse()
+        public void ManualActivationChallengeRequestFileAndResponse()
         {
             string dir = Path.Combine(Path.GetTempPath(), "wizpages-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -374,7 +374,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W5_AskAccountChecksEmailAndPasswordBeforeTheServer()
+        public void AskAccountChecksEmailAndPasswordBeforeTheServer()
         {
             Assert.True(ActivationWizard.IsEmail("ann.bo-c_d@mail.example.org"));
             Assert.True(ActivationWizard.IsEmail("ann@[192.168.0.1]"));
@@ -421,7 +421,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W5_RegistrationFieldsCountriesAndAccountCreation()
+        public void RegistrationFieldsCountriesAndAccountCreation()
         {
             WithWizard("OP1", RequestedActionType.Activation, delegate (ActivationWizard w, LandeZaProduct op)
             {
@@ -492,7 +492,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W6_PurchasePageShowsTheStoreOrTheResellersAddress()
+        public void PurchasePageShowsTheStoreOrTheResellersAddress()
         {
             // OK opens urlStore with Process.Start; Mono 6.8 never hands a URL to xdg-open
             // (mono/mono#19836), so the address OK opens is read from the page.
@@ -533,7 +533,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W7_TransferReadsTheSerialWarnsThenAsksTheServer()
+        public void TransferReadsTheSerialWarnsThenAsksTheServer()
         {
             string regKey = new LandeZaProductCatalog().FindProduct("FP1").LicenseRegKey;
             SetAN(regKey, FilmPackSerial);
@@ -571,7 +571,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W8_SuccessStoresTheSerialAndShowsTheSuccessPage()
+        public void SuccessStoresTheSerialAndShowsTheSuccessPage()
         {
             string regKey = new LandeZaProductCatalog().FindProduct("FP1").LicenseRegKey;
             try
