@@ -22,7 +22,7 @@ namespace DLLInterlokTester
         private DAMButton damButtonCancel;
         private System.ComponentModel.IContainer components = null;
         private SerialNumber serialNumber1;
-        private int blessCount = 0;
+        private int transferStep = 0;
         public WizardLicenseTransfer() { InitializeComponent();  }
         private void WizardLicenseTransfer_Load(object sender, EventArgs e)
         {
@@ -147,7 +147,7 @@ namespace DLLInterlokTester
             // State 0 shows the warning, 1 performs the release, and 2 follows success with the
             // button hidden. A non-transferable key keeps the state at 0, so every click asks the
             // service again.
-            switch(blessCount)
+            switch(transferStep)
             {
                 case 0:
                     if ((int)ActivationWizard.Product.Family == 1001)
@@ -162,10 +162,10 @@ namespace DLLInterlokTester
                     damLabel1.ForeColor = Color.Red;
                     Font f = new Font(damLabel1.Font, FontStyle.Bold);
                     damLabel1.Font = f;
-                    blessCount = 1;
+                    transferStep = 1;
                     break;
                 case 1:
-                    // A failed release leaves blessCount at 1, so the next click retries without
+                    // A failed release leaves transferStep at 1, so the next click retries without
                     // showing the warning again.
                     if (Deauthorize() == 0)
                     {
@@ -173,7 +173,7 @@ namespace DLLInterlokTester
                         DLLInterlokTester.Properties.Settings.Default.Reset();                        
                         damButtonReturn.Visible = false;
                         damButtonCancel.Text = Properties.Resources.Quit;
-                        blessCount = 2;
+                        transferStep = 2;
                     }
                     break;
             }
