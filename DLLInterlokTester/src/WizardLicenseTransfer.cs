@@ -160,8 +160,7 @@ namespace DLLInterlokTester
                     }
                     damLabel1.Text = String.Format(Properties.Resources.LicenseTransfertDesc3, ActivationWizard.Product.Name);
                     damLabel1.ForeColor = Color.Red;
-                    Font f = new Font(damLabel1.Font, FontStyle.Bold);
-                    damLabel1.Font = f;
+                    damLabel1.Font = new Font(damLabel1.Font, FontStyle.Bold);
                     transferStep = 1;
                     break;
                 case 1:
