@@ -92,8 +92,8 @@ namespace ActivationWrapper
 
             this.param.parameter1 = this.ilokRef;
             this.param.parameter2 = null;
-			// The native result is cast straight to AuthorizationState, so codes other than 100,
-			// 200, 201 and 202 come back as unnamed enum values.
+			// The native result is cast straight to AuthorizationState, so codes other than 100
+			// and 200 to 204 come back as unnamed enum values.
 			int result = IoActivationCallback(107, ref param);
             state = (AuthorizationState) result;
 
